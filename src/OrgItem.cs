@@ -8,5 +8,10 @@ namespace WpfApplication1
     public class OrgItem : HierarchicalNodeViewModel
     {
         public string Label { get; set; }
+
+        public override string ToString()
+        {
+            return Label;
+        }
     }
 }
