@@ -34,16 +34,16 @@ namespace WpfApplication1
             layoutTypeBasedConnectors = new Dictionary<TreeLayoutType, List<ConnectorDescription>>();
 
 
-            var treeRightTop = new ConnectorDescription("Left", new Point(0, 0.5), 0, 0, Visibility.Collapsed);
+            var treeLeft = new ConnectorDescription("Left", new Point(0, 0.5), 0, 0, Visibility.Collapsed);
 
-            var treeRightMiddle = new ConnectorDescription("Top", new Point(0.5, 0), 0, 0, Visibility.Collapsed);
-            var treeRightBottom = new ConnectorDescription("Bottom", new Point(0.5, 1), -4, 6,
+            var treeTop = new ConnectorDescription("Top", new Point(0.5, 0), 0, 0, Visibility.Collapsed);
+            var treeBottom = new ConnectorDescription("Bottom", new Point(0.5, 1), -4, 6,
                 Visibility.Visible);
-            var treeRightBottomSide = new ConnectorDescription("TreeLeftBottom", new Point(0.15, 1), -4, 6,
+            var treeLeftBottom = new ConnectorDescription("TreeLeftBottom", new Point(0.15, 1), -4, 6,
                 Visibility.Collapsed);
 
             layoutTypeBasedConnectors.Add(TreeLayoutType.TipOverTree,
-                new List<ConnectorDescription>() {treeRightMiddle, treeRightBottom, treeRightBottomSide, treeRightTop });
+                new List<ConnectorDescription>() {treeTop, treeBottom, treeLeftBottom, treeLeft });
         }
 
 
