@@ -117,12 +117,11 @@ namespace WpfApplication1
             // is added again on each click.
             foreach (IShape shape in diagram.Shapes)
             {
-                var connBottom = new RadDiagramConnector()
+                shape.Connectors.Add(new RadDiagramConnector()
                 {
                     Offset = new Point(0.2, 1),
                     Name = "aa" + DateTime.Now.Millisecond
-                };
-                shape.Connectors.Add(connBottom);
+                });
             }
         }
 
@@ -145,12 +144,11 @@ namespace WpfApplication1
             settings.Roots.Add(diagram.Shapes[0]);
 
 
-            var router = new OrgTreeRouter()
+            diagram.RoutingService.Router = new OrgTreeRouter()
             {
                 TreeLayoutType = TreeLayoutType.TipOverTree,
                 ConnectionOuterSpacing = 20
             };
-            diagram.RoutingService.Router = router;
             // Auto-update is turned off while the layout moves shapes, then turned back on and
             // each connection is updated once against the final positions.
             diagram.Connections.ForEach(x => RadDiagramConnection.SetIsAutoUpdateSuppressed((RadDiagramConnection)x, true));
